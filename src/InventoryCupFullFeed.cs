@@ -1,0 +1,16 @@
+using System.Collections;
+using PowerTools.Quest;
+using PowerScript;
+
+/// <summary>
+/// Looking gives a line; interacting and using items on the cup yield only E.Break.
+/// </summary>
+public class InventoryCupFullFeed : InventoryScript<InventoryCupFullFeed> {
+	IEnumerator OnLookAtInventory ( IInventory thisItem ) {
+		yield return C.Will.Say ( "Che intruglio obbrobrioso!", 576 );
+		yield return E.Break;
+	}
+	
+	IEnumerator OnInteractInventory ( IInventory thisItem ) { yield return E.Break; }
+	IEnumerator OnUseInvInventory ( IInventory thisItem, IInventory item ) { yield return E.Break; }
+}

@@ -1,0 +1,17 @@
+using PowerTools.Quest;
+using PowerTools;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using static PowerScript;
+
+/// <summary>
+/// Look has no reply.
+/// </summary>
+public class InventorySpoon : InventoryScript<InventorySpoon>
+{
+	IEnumerator OnLookAtInventory(IInventory thisItem)
+	{
+		yield return E.Break;        
+	}
+}
