@@ -1,5 +1,6 @@
 using System.Collections;
 using PowerTools.Quest;
+using PowerScript;
 using UnityEngine;
 
 // Character script for Grandma. Here you can add extra function for this

@@ -1,5 +1,6 @@
 using System.Collections;
 using PowerTools.Quest;
+using PowerScript;
 
 // Character script for Grandpa. Here you can add extra function for this
 // character, which you can access from the game script or from other

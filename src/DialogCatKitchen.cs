@@ -1,5 +1,6 @@
 using System.Collections;
 using PowerTools.Quest;
+using PowerScript;
 
 // Dialog script for CatKitchen. Will be executed when starting the dialog,
 // and will apply the dialog options chosen.

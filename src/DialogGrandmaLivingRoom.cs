@@ -41,7 +41,7 @@ public class DialogGrandmaLivingRoom : DialogTreeScript<DialogGrandmaLivingRoom>
         if (I.Pencil.EverCollected) {
             // Unlocks the Joke option in the kitchen dialog, not this one, once the pencil has
             // ever been collected.
-            D.GrandmaKitchen.GetOptionOn("Joke");
+            D.GrandmaKitchen.OptionOn("Joke");
 
             yield return C.Grandma.Say("Leggo le barzellette! Senti questa:", 58);
             yield return C.Will.Say("Non...", 630);

@@ -7,6 +7,7 @@ using UnityEngine;
 using DRADEVO;
 using System.Diagnostics;
 using Debug = UnityEngine.Debug;
+using inv = PowerScript.I;
 
 public class GlobalScript : GlobalScriptBase<GlobalScript>
 {
@@ -1261,8 +1262,6 @@ public class GlobalScript : GlobalScriptBase<GlobalScript>
 	}
 
 	public void SetAchievementCollector() {
-		var inv = PowerScript.I;
-
 		// Non-short-circuit & evaluates every item. The achievement requires all of them to have
 		// been collected at some point, not held now.
 		var nonThemedInv = inv.Bellows.EverCollected &

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using PowerTools;
 using PowerTools.Quest;
+using PowerScript;
 
 public class InventoryBeans : InventoryScript<InventoryBeans>
 {

@@ -1,5 +1,6 @@
 using PowerTools;
 using PowerTools.Quest;
+using PowerScript;
 using System.Collections;
 using System.Collections.Generic;
 

@@ -3,7 +3,7 @@ using PowerTools;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using static PowerScript;
+using PowerScript;
 
 public class InventoryManual : InventoryScript<InventoryManual>
 {
@@ -46,8 +46,8 @@ public class InventoryManual : InventoryScript<InventoryManual>
                 yield return C.Will.Say("Dunque, vediamo come si ripara il genera...");
                 yield return C.Will.Say("Hey!");
                 E.Occurrence("CounterRHHandbook");
-                G.SetAchievement("A_RH_HANDBOOK", true);
-                G.SetAchievementFishmaster();
+                Globals.SetAchievement("A_RH_HANDBOOK", true);
+                Globals.SetAchievementFishmaster();
             }
             // The fourth-wall aside plays on every read, the first included.
             yield return C.Player.FourthWallDown();

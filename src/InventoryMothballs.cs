@@ -3,7 +3,7 @@ using PowerTools;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using static PowerScript;
+using PowerScript;
 
 public class InventoryMothballs : InventoryScript<InventoryMothballs>
 {
@@ -12,7 +12,7 @@ public class InventoryMothballs : InventoryScript<InventoryMothballs>
 	/// </summary>
 	IEnumerator OnInteractInventory(IInventory thisItem)
 	{
-        if (E.VerbIsUse&&!G.Flagged("MothballsEaten"))
+        if (E.VerbIsUse&&!Globals.Flagged("MothballsEaten"))
         {
             yield return C.Player.PlayAnimation("EatCandy");
             yield return C.Player.FaceDown(false);
@@ -20,20 +20,20 @@ public class InventoryMothballs : InventoryScript<InventoryMothballs>
             // The description changes after eating so the item name matches what it turned out to
             // be.
             I.Mothballs.Description = "&237 canfora";
-            G.Flag("MothballsEaten");
+            Globals.Flag("MothballsEaten");
 
             // The malnutrition achievement needs both the mothballs and at least one bar eaten, so
             // whichever is eaten last awards it.
-            if (G.Flagged("MothballsEaten")&&E.GetOccurrenceCount("CounterBarsEaten")>0)
+            if (Globals.Flagged("MothballsEaten")&&E.GetOccurrenceCount("CounterBarsEaten")>0)
             {
-                G.SetAchievement("A_MALNUTRITION", true);
+                Globals.SetAchievement("A_MALNUTRITION", true);
             }
         }
 		yield return E.Break;        
 	}
 	IEnumerator OnLookAtInventory(IInventory thisItem)
 	{
-        if (!G.Flagged("MothballsEaten"))
+        if (!Globals.Flagged("MothballsEaten"))
         {
             yield return C.Will.Say("Queste caramelle hanno un aspetto orribile e un odore strano: forse sono presucchiate.");                    
         }
@@ -50,9 +50,9 @@ public class InventoryMothballs : InventoryScript<InventoryMothballs>
         // slingshot gets no reply.
         if (item == I.Slingshot || item == I.SlingshotUpgraded)
         {
-            if (!G.Flagged("SlingshotLoaded"))
+            if (!Globals.Flagged("SlingshotLoaded"))
             {
-                if (G.Flagged("MothballsEaten")) yield return C.Will.Say("Le palline di naftalina sono troppo morbide per fungere da proiettili.");
+                if (Globals.Flagged("MothballsEaten")) yield return C.Will.Say("Le palline di naftalina sono troppo morbide per fungere da proiettili.");
                 else yield return C.Will.Say("Queste caramelle sono troppo morbide per fungere da proiettili.");
             }
         }

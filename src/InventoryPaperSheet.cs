@@ -3,7 +3,7 @@ using PowerTools;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using static PowerScript;
+using PowerScript;
 
 /// <summary>
 /// Look has no reply; only writing with the active pencil is answered.

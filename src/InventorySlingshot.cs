@@ -3,7 +3,7 @@ using PowerTools;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using static PowerScript;
+using PowerScript;
 
 public class InventorySlingshot : InventoryScript<InventorySlingshot>
 {
@@ -14,7 +14,7 @@ public class InventorySlingshot : InventoryScript<InventorySlingshot>
 	{
 		if (E.VerbIsPull)
 		{
-			yield return G.SlingshotFail();
+			yield return Globals.SlingshotFail();
 		}
 		yield return E.Break;        
 	}
@@ -22,7 +22,7 @@ public class InventorySlingshot : InventoryScript<InventorySlingshot>
 	IEnumerator OnLookAtInventory(IInventory thisItem)
 	{
         // The look text depends on the shared loaded flag, which both slingshot versions read.
-        if (G.Flagged("SlingshotLoaded"))
+        if (Globals.Flagged("SlingshotLoaded"))
         {
             yield return C.Will.Say("E' carica! Meno male che ha la sicura!");
         }

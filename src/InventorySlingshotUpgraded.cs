@@ -3,7 +3,7 @@ using PowerTools;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using static PowerScript;
+using PowerScript;
 
 public class InventorySlingshotUpgraded : InventoryScript<InventorySlingshotUpgraded>
 {
@@ -12,7 +12,7 @@ public class InventorySlingshotUpgraded : InventoryScript<InventorySlingshotUpgr
 	/// </summary>
 	IEnumerator OnLookAtInventory(IInventory thisItem)
 	{
-        if (G.Flagged("SlingshotLoaded"))
+        if (Globals.Flagged("SlingshotLoaded"))
         {
             yield return C.Will.Say("E' carica! Meno male che ha la sicura!");
         }
@@ -28,7 +28,7 @@ public class InventorySlingshotUpgraded : InventoryScript<InventorySlingshotUpgr
 		// Pulling shares the failure routine.
 		if (E.VerbIsPull)
 		{
-			yield return G.SlingshotFail();
+			yield return Globals.SlingshotFail();
 		}
 		yield return E.Break;        
 	}

@@ -3,7 +3,7 @@ using PowerTools;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using static PowerScript;
+using PowerScript;
 
 /// <summary>
 /// Final street scene: the player never regains control here, since the enter coroutine runs
@@ -53,21 +53,21 @@ public class RoomAlleyway : RoomScript<RoomAlleyway>
     yield return E.WaitSkip(2f);
     // The clock is stopped before its elapsed time is added, so the total is final and not added
     // twice.
-    G.WallClock.Stop();
-    G.CounterGameTime += G.WallClock.Elapsed;
-    Debug.Log(G.CounterGameTime);
-    Debug.Log(G.CounterGameTime.TotalMinutes);
-    Debug.Log(G.CounterGameTime.TotalHours);
+    Globals.WallClock.Stop();
+    Globals.CounterGameTime += Globals.WallClock.Elapsed;
+    Debug.Log(Globals.CounterGameTime);
+    Debug.Log(Globals.CounterGameTime.TotalMinutes);
+    Debug.Log(Globals.CounterGameTime.TotalHours);
 
-    G.SetAchievement("A_ADVENTURER", true);
+    Globals.SetAchievement("A_ADVENTURER", true);
 
     // Speedrun threshold is total play time under 15 minutes; 14.9 minutes qualifies, 15.0 does
     // not.
-    if (G.CounterGameTime.TotalMinutes < 15) G.SetAchievement("A_SPEEDRUNNER", true);
+    if (Globals.CounterGameTime.TotalMinutes < 15) Globals.SetAchievement("A_SPEEDRUNNER", true);
 
     // The first-run flag is cleared and written to disk before leaving for the credits.
-    G.LGD.FirstRun = false;
-    G.LGD.Write();
+    Globals.LGD.FirstRun = false;
+    Globals.LGD.Write();
     SystemAudio.Stop("AlleywayRain", 0.5f);
     yield return E.ChangeRoom(R.Credits);
     yield return E.Break;

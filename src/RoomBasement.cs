@@ -1,6 +1,7 @@
 using UnityEngine;
 using PowerTools;
 using PowerTools.Quest;
+using PowerScript;
 using System.Collections;
 using System.Collections.Generic;
 

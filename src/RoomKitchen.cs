@@ -1,5 +1,6 @@
 using System.Collections;
 using PowerTools.Quest;
+using PowerScript;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,5 @@
 using PowerTools.Quest;
+using PowerScript;
 
 using UnityEngine;
 using PowerTools;

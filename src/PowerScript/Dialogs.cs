@@ -4,7 +4,7 @@ namespace PowerScript
     /// Like Rooms, each read fetches the tree from PowerQuest by name, so the string in each
     /// property must match the dialog tree's name.
     /// </summary>
-    public static class Dialogs
+    public class Dialogs
     {
         // Property for each dialog.
         public static PowerTools.Quest.IDialogTree GrandmaLivingRoom { get { return PowerTools.Singleton<PowerTools.Quest.PowerQuest>.Get.GetDialogTree("GrandmaLivingRoom"); } }
@@ -22,4 +22,6 @@ namespace PowerScript
         public static PowerTools.Quest.IDialogTree Current { get { return PowerTools.Singleton<PowerTools.Quest.PowerQuest>.Get.GetCurrentDialog(); } }
         public static PowerTools.Quest.IDialogTree Previous { get { return PowerTools.Singleton<PowerTools.Quest.PowerQuest>.Get.GetPreviousDialog(); } }
     }
+
+    public class D : Dialogs {}
 }

@@ -4,7 +4,7 @@ namespace PowerScript
     /// Each member looks its room up again through the PowerQuest singleton on every read, so
     /// nothing is cached and the result follows whatever instance is live.
     /// </summary>
-    public static class Rooms
+    public class Rooms
     {
         // Property for each room.
         public static PowerTools.Quest.IRoom Title { get { return PowerTools.Singleton<PowerTools.Quest.PowerQuest>.Get.GetRoom("Title"); } }
@@ -37,4 +37,6 @@ namespace PowerScript
         // Expression for whether the current room is being visited for the first time.
         public static bool FirstTimeVisited { get { return Current.FirstTimeVisited; } }
     }
+
+    public class R : Rooms {}
 }

@@ -21,7 +21,7 @@ namespace PowerScript
 	/// never caches it. Scripts therefore always see the current game state, at the cost of one
 	/// name lookup per use.
 	/// </summary>
-	public static class Inventories
+	public class Inventories
 	{
 		/// <summary>
 		/// The string is the lookup key and must match the item's name in PowerQuest exactly.
@@ -97,7 +97,7 @@ namespace PowerScript
 	/// Each property looks its interface screen up by name on every access, just as Inventories
 	/// does. The strings must match the screen names in PowerQuest.
 	/// </summary>
-	public static class Guis
+	public class Guis
 	{
 		public static IGui DisplayBox { get { return Singleton<PowerQuest>.Get.GetGui("DisplayBox"); } }
 		public static IGui DialogTree { get { return Singleton<PowerQuest>.Get.GetGui("DialogTree"); } }
@@ -106,4 +106,7 @@ namespace PowerScript
 		public static IGui Options { get { return Singleton<PowerQuest>.Get.GetGui("Options"); } }
 		public static IGui Save { get { return Singleton<PowerQuest>.Get.GetGui("Save"); } }
 	}
+
+	public class I : Inventories {}
+	public class G : Guis {}
 }
