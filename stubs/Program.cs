@@ -75,7 +75,7 @@ public static class Program
 		}
 		s_promptPrinted = game.PromptShown;
 		if (game.VerbLine != null && game.VerbLine != s_verbLine) output.WriteLine("Verb: " + (s_verbLine = game.VerbLine));
-		foreach (var prop in ((Room)game.GetCurrentRoom()).Props.Values.Where(p => p.HasInstance))
+		foreach (var prop in ((Room)game.GetCurrentRoom()).Props.Values.Where(p => p.HasInstance && p.Visible))
 			foreach (var child in prop.Instance.transform.Children)
 			{
 				var text = child.GetComponent<QuestText>();
@@ -135,7 +135,7 @@ public static class Program
 		PressVerb(game, (eVerb)verb);
 		if ((verb == (int)eVerb.Use || verb == (int)eVerb.Give) && at > 0)
 		{
-			game = Click(game, rest.Substring(0, at), true, output);
+			game = Click(game, rest.Substring(0, at), true, output, true);
 			target = rest.Substring(at + joint.Length);
 		}
 		return Click(game, target, true, output);
@@ -153,10 +153,10 @@ public static class Program
 		if (PanelTakesClicks(game)) game.VerbsComponent.OnVerbClick(verb.ToString());
 	}
 
-	static PowerQuest Click(PowerQuest game, string name, bool left, TextWriter output)
+	static PowerQuest Click(PowerQuest game, string name, bool left, TextWriter output, bool item = false)
 	{
 		IQuestClickable target = null;
-		if (name.Length > 0 && (target = Find(game, name.Trim())) == null)
+		if (name.Length > 0 && (target = Find(game, name.Trim(), item)) == null)
 		{
 			output.WriteLine("(there is no " + name.Trim() + " here)");
 			return game;
@@ -167,9 +167,9 @@ public static class Program
 	}
 
 	/// <summary>The clickable of that name in the room, or in the player's inventory.</summary>
-	static IQuestClickable Find(PowerQuest game, string name)
+	static IQuestClickable Find(PowerQuest game, string name, bool item)
 	{
-		return Clickables(game).FirstOrDefault(c => string.Equals(c.ScriptName, name, StringComparison.OrdinalIgnoreCase));
+		return Clickables(game).OrderBy(c => item && c is Inventory ? 0 : 1).FirstOrDefault(c => string.Equals(c.ScriptName, name, StringComparison.OrdinalIgnoreCase));
 	}
 
 	static IEnumerable<QuestClickable> Clickables(PowerQuest game)
