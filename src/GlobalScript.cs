@@ -1195,8 +1195,25 @@ public class GlobalScript : GlobalScriptBase<GlobalScript>
 		S_REDHERRINGS,
 	}
 
+	// The total that each stat's achievement needs; a stat with no total in the game unlocks on
+	// the first one.
+	private Dictionary<string, KeyValuePair<string, int>> statAchievements = new Dictionary<string, KeyValuePair<string, int>>() {
+		{ "S_BOOKS"		, new KeyValuePair<string, int>("A_BOOKWORM", 40) },
+		{ "S_JOKES"		, new KeyValuePair<string, int>("A_JOKER", 6) },
+		{ "S_CROSSWORDS"	, new KeyValuePair<string, int>("A_CROSSWORDS_MASTER", 6) },
+		{ "S_RELICS"		, new KeyValuePair<string, int>("A_RELICS", 3) },
+		{ "S_FINGERS"		, new KeyValuePair<string, int>("A_DMG_NOFINGERS", 10) },
+		{ "S_EYES"		, new KeyValuePair<string, int>("A_DMG_NOEYES", 2) },
+		{ "S_HYPO"		, new KeyValuePair<string, int>("A_DMG_HYPO", 1) },
+		{ "S_TOXIC"		, new KeyValuePair<string, int>("A_DMG_TOXIC", 1) },
+		{ "S_SHOTS"		, new KeyValuePair<string, int>("A_SHOOTER", 1) }
+	};
+
 	public void SetStat(string id, int val, bool store = true)
     {
+		Store.StoreStats.SetStat(id, val);
+		if (store)
+			Store.StoreStats.Store();
 	}
 
 	public void SetStat(string id, float val, bool store = true)
@@ -1209,6 +1226,7 @@ public class GlobalScript : GlobalScriptBase<GlobalScript>
 
 	public void ResetStat(string id, bool store = true)
     {
+		SetStat(id, 0, store);
     }
 
 	public void ResetStats(bool store = true)
@@ -1217,6 +1235,12 @@ public class GlobalScript : GlobalScriptBase<GlobalScript>
 
 	public void SetAchievement(string id, bool store = true)
     {
+		// Unlocked once and at once: the combos are checked right after by the callers.
+		if (Store.StoreStats.GetAchievement(id))
+			return;
+		Store.StoreStats.SetAchievement(id);
+		if (store)
+			Store.StoreStats.Store();
 	}
 
 	public void SetAchievements(bool store = true)
@@ -1225,6 +1249,7 @@ public class GlobalScript : GlobalScriptBase<GlobalScript>
 
 	public void GetAchievement(string id, ref bool val)
     {
+		val = Store.StoreStats.GetAchievement(id);
 	}
 
 	public void ResetAchievement(string id, bool store = true)
@@ -1241,6 +1266,8 @@ public class GlobalScript : GlobalScriptBase<GlobalScript>
 	
 	public void SetStatDependentAchievement(string id, int val)
     {
+		if (statAchievements.ContainsKey(id) && val >= statAchievements[id].Value)
+			SetAchievement(statAchievements[id].Key, true);
 	}
 
 	public void SetAchievementHighlander()
@@ -1255,6 +1282,14 @@ public class GlobalScript : GlobalScriptBase<GlobalScript>
 
     public void SetComboAchievement(string combo, params string[] id)
     {
+		bool all = true;
+		foreach (string part in id) {
+			bool unlocked = false;
+			GetAchievement(part, ref unlocked);
+			all &= unlocked;
+		}
+		if (all)
+			SetAchievement(combo, true);
 	}
 
 	public void SetAchievementDonor()
@@ -1311,6 +1346,7 @@ public class GlobalScript : GlobalScriptBase<GlobalScript>
 
     public void DisplayAchievementProgress(string id, uint counter, uint max)
     {
+		Store.StoreStats.IndicateAchievementProgress(id, counter, max);
 	}
 
     #endregion

@@ -35,6 +35,8 @@ public static class Program
 			output.WriteLine("> " + line);
 			game = Execute(game, line, output);
 		}
+		// The settings are kept when the program ends.
+		game.SaveSettings();
 		return 0;
 	}
 
