@@ -12,14 +12,14 @@ public static class Play
 		return dir;
 	}
 
-	public static string Run(string saveDir, params string[] commands)
+	public static string RunIn(string saveDir, params string[] commands)
 	{
 		var output = new StringWriter();
 		Program.Run(new StringReader(string.Join("\n", commands)), output, new[] { "--save-dir", saveDir });
 		return output.ToString();
 	}
 
-	public static string Run(params string[] commands) { return Run(NewSaveDir(), commands); }
+	public static string Run(params string[] commands) { return RunIn(NewSaveDir(), commands); }
 
 	/// <summary>What the game printed after the last command.</summary>
 	public static string After(string output, string command)
