@@ -45,13 +45,10 @@ public static class CharacterActions
 	{
 		yield return character.WalkTo(prop);
 		yield return character.Face(prop);
-		character.PlayAnimationBG(anim);
-		yield return character.WaitForAnimTrigger("Action");
-		if (sound != null)
-			SystemAudio.Play(sound);
-		prop.Disable();
-		item.Add();
-		yield return E.WaitWhile(() => character.Animating);
+		yield return CoAtActionPoint(character, anim, sound, () => {
+			prop.Disable();
+			item.Add();
+		});
 		GlobalScript.Script.SetAchievementCollector();
 	}
 
@@ -71,30 +68,26 @@ public static class CharacterActions
 	/// item and shows the prop.
 	public static Coroutine Place(this ICharacter character, IInventory item, IProp prop, string anim, string sound = null)
 	{
-		return E.StartCoroutine(CoPlace(character, item, prop, anim, sound));
-	}
-
-	private static IEnumerator CoPlace(ICharacter character, IInventory item, IProp prop, string anim, string sound)
-	{
-		character.PlayAnimationBG(anim);
-		yield return character.WaitForAnimTrigger("Action");
-		if (sound != null)
-			SystemAudio.Play(sound);
-		item.Remove();
-		prop.Enable();
-		yield return E.WaitWhile(() => character.Animating);
+		return E.StartCoroutine(CoAtActionPoint(character, anim, sound, () => {
+			item.Remove();
+			prop.Enable();
+		}));
 	}
 
 	/// Plays "Use" and runs the action at its action point.
 	public static Coroutine Use(this ICharacter character, System.Action action)
 	{
-		return E.StartCoroutine(CoUse(character, action));
+		return E.StartCoroutine(CoAtActionPoint(character, "Use", null, action));
 	}
 
-	private static IEnumerator CoUse(ICharacter character, System.Action action)
+	/// Plays the animation; at its action point plays the sound if one is named and runs the
+	/// action, then waits for the animation's end.
+	private static IEnumerator CoAtActionPoint(ICharacter character, string anim, string sound, System.Action action)
 	{
-		character.PlayAnimationBG("Use");
+		character.PlayAnimationBG(anim);
 		yield return character.WaitForAnimTrigger("Action");
+		if (sound != null)
+			SystemAudio.Play(sound);
 		action();
 		yield return E.WaitWhile(() => character.Animating);
 	}

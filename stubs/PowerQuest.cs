@@ -140,7 +140,7 @@ namespace PowerTools.Quest
 		IQuestClickable m_mouseOver;
 		IQuestClickable m_lastClicked;
 		Vector2 m_lastWalkTo;
-		bool m_cutscene;
+		internal bool InCutscene;
 		internal bool InTransition;
 		internal int FrameCount;
 		internal bool RestartRequested;
@@ -157,8 +157,7 @@ namespace PowerTools.Quest
 			Data = data;
 			Settings.Languages = data.languages.Select(l => new LanguageData { m_description = l }).ToArray();
 			var types = typeof(PowerQuest).Assembly.GetTypes().Where(t => !t.IsAbstract && t.BaseType != null && t.BaseType.IsGenericType).ToList();
-			Type ScriptOf(Type generic, string name) => types.FirstOrDefault(t => t.BaseType.GetGenericTypeDefinition() == generic && t.Name == name);
-			m_global = CreateScript(ScriptOf(typeof(GlobalScriptBase<>), "GlobalScript"));
+			m_global = CreateScript(FindScriptType("GlobalScript"));
 			foreach (var t in types.Where(t => t.BaseType.GetGenericTypeDefinition() == typeof(RoomScript<>)))
 			{
 				var room = GetRoomData(t.Name.Substring("Room".Length));
@@ -415,7 +414,7 @@ namespace PowerTools.Quest
 			var item = (Inventory)m_player.ActiveInventory;
 			var c = clickable as QuestClickable;
 			if (verb == eQuestVerb.Walk || c == null)
-				routine = CoHandlers(new List<Func<IEnumerator>> { () => Call(m_global, "OnWalkTo") }, null, () => { }) ;
+				routine = Call(m_global, "OnWalkTo");
 			else if (verb == eQuestVerb.Look)
 				routine = CoHandlers(Handlers(c, "OnLookAt", null), () => Call(m_global, "UnhandledLookAt", c), () => c.LookCount++);
 			else if (verb == eQuestVerb.Inventory && item != null)
@@ -511,8 +510,8 @@ namespace PowerTools.Quest
 			yield return Call(room.Script, "OnEnterRoomAfterFade");
 		}
 
-		public void StartCutscene() { m_cutscene = true; }
-		public void EndCutscene() { m_cutscene = false; }
+		public void StartCutscene() { InCutscene = true; }
+		public void EndCutscene() { InCutscene = false; }
 
 		// Dialogs ///////////////////////////////////////////////////////////////////////////////
 
