@@ -1146,7 +1146,7 @@ public class GlobalScript : GlobalScriptBase<GlobalScript>
 
 	/// <summary>
 	/// Stats and Achievements
-	/// This needs to be handled still, will have to be remapped anyway since keys are steam specific
+	/// These run on the store's stats client; the keys are steam specific and would have to be remapped for another store
 	/// Note that these will always override potential missing/incompatiblities in the .dat files
 	/// and thus can be used for testing
 	/// </summary>
