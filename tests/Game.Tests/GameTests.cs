@@ -46,6 +46,8 @@ public class GameTests
 	{
 		string output = Play.Run(File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Walkthrough.txt")));
 		Assert.Contains("Grandma: Leggerò le barzellette allora...", output);
+		// Jokes heard in the living room switch the kitchen dialog's Joke option on.
+		Assert.Contains("Will: Hey, nonna!\n  1. IronWorking\n  2. Joke\n  3. Bye\n", output);
 		Assert.Contains("== Alleyway\n", output);
 		Assert.Contains("== Credits\n== LivingRoom\nGrandpa: Rooonfff... Zzzzz...", output);
 		Assert.Contains("[Stats] Tempo impiegato: 0 ore e 0 minuti\n", output);
