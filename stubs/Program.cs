@@ -26,6 +26,8 @@ public static class Program
 		Application.QuitRequested = false;
 		Input.Down.Clear();
 		Time.time = 0;
+		s_promptPrinted = false;
+		s_verbLine = null;
 		var game = StartGame(output);
 		string line;
 		while (!Application.QuitRequested && (line = input.ReadLine()) != null)
