@@ -27,10 +27,16 @@ namespace PowerTools.Quest
 			foreach (var name in Data.hiddenGuis ?? new string[0]) GetGuiData(name).Visible = false;
 			if (Data.verbsGui == null) return;
 			VerbsComponent = new GameObject().AddComponent<GuiVerbsComponent>();
-			foreach (var kv in Data.verbsGui)
+			SetFields(VerbsComponent, Data.verbsGui);
+		}
+
+		/// <summary>Sets each named field, public or serialized, from its data.</summary>
+		static void SetFields(object obj, JsonObject data)
+		{
+			foreach (var kv in data)
 			{
-				var f = typeof(GuiVerbsComponent).GetField(kv.Key, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-				f.SetValue(VerbsComponent, Build(f.FieldType, kv.Value));
+				var f = obj.GetType().GetField(kv.Key, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+				f.SetValue(obj, Build(f.FieldType, kv.Value));
 			}
 		}
 
@@ -52,8 +58,7 @@ namespace PowerTools.Quest
 			}
 			if (!(v is JsonObject o)) return v.Deserialize(t);
 			var obj = Activator.CreateInstance(t, true);
-			foreach (var kv in o)
-				t.GetField(kv.Key, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(obj, Build(t.GetField(kv.Key, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).FieldType, kv.Value));
+			SetFields(obj, o);
 			return obj;
 		}
 

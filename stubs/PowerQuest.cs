@@ -140,7 +140,6 @@ namespace PowerTools.Quest
 		IQuestClickable m_mouseOver;
 		IQuestClickable m_lastClicked;
 		Vector2 m_lastWalkTo;
-		internal bool InCutscene;
 		internal bool InTransition;
 		internal int FrameCount;
 		internal bool RestartRequested;
@@ -245,14 +244,8 @@ namespace PowerTools.Quest
 		public IProp Prop(string name) { return m_currentRoom.GetProp(name); }
 		public Vector2 Point(string name) { return m_currentRoom.GetPoint(name); }
 		public IInventory ActiveInventory { get { return m_player.ActiveInventory; } set { m_player.ActiveInventory = value; } }
-		internal IEnumerable<Room> Rooms => m_rooms.Values;
 		internal IEnumerable<Character> Characters => m_characters.Values;
-		internal IEnumerable<Inventory> Items => m_items.Values;
-		internal IEnumerable<DialogTree> Dialogs => m_dialogs.Values;
-		internal IEnumerable<Gui> Guis => m_guis.Values;
 		internal object GlobalScriptObject => m_global;
-		internal Dictionary<string, int> Occurrences => m_occurrences;
-		internal Dictionary<Type, object> Scripts => m_scripts;
 
 		// Coroutines and time ///////////////////////////////////////////////////////////////////
 
@@ -362,7 +355,6 @@ namespace PowerTools.Quest
 			try { return m.Invoke(script, args) as IEnumerator; }
 			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
 		}
-		internal static bool HasHandler(object script, string name, int parameters) { return FindHandler(script, name, parameters) != null; }
 		internal static void CallVoid(object script, string name, params object[] args) { Call(script, name, args); }
 
 		/// <summary>Runs the handlers in turn until one handles the event, then the fallback if none did.</summary>
@@ -510,8 +502,9 @@ namespace PowerTools.Quest
 			yield return Call(room.Script, "OnEnterRoomAfterFade");
 		}
 
-		public void StartCutscene() { InCutscene = true; }
-		public void EndCutscene() { InCutscene = false; }
+		// A cutscene only makes its waits skippable, and the console skips nothing.
+		public void StartCutscene() { }
+		public void EndCutscene() { }
 
 		// Dialogs ///////////////////////////////////////////////////////////////////////////////
 
