@@ -68,6 +68,7 @@ namespace PowerTools.Quest
 		public string player { get; set; }
 		public string firstRoom { get; set; }
 		public Dictionary<string, string> characterRooms { get; set; }
+		public string[] unclickableCharacters { get; set; }
 		public string[] languages { get; set; }
 		public Dictionary<string, string[]> dialogOptions { get; set; }
 		public Dictionary<string, string[]> hiddenProps { get; set; }
@@ -172,13 +173,16 @@ namespace PowerTools.Quest
 							}
 				}
 				if (data.hiddenProps != null && data.hiddenProps.TryGetValue(room.ScriptName, out var hidden))
-					foreach (var p in hidden) room.GetPropData(p).Enabled = false;
+					foreach (var p in hidden)
+						if (room.Hotspots.TryGetValue(p, out var h)) h.Enabled = false; else room.GetPropData(p).Enabled = false;
 			}
 			m_player = GetCharacterData(data.player);
 			foreach (var p in typeof(PowerScript.Characters).GetProperties(BindingFlags.Public | BindingFlags.Static).Where(p => p.PropertyType == typeof(ICharacter)))
 				p.GetValue(null);
 			foreach (var kv in data.characterRooms)
 				GetCharacterData(kv.Key).RoomData = GetRoomData(kv.Value);
+			foreach (var name in data.unclickableCharacters ?? new string[0])
+				GetCharacterData(name).Clickable = false;
 			foreach (var p in typeof(PowerScript.Inventories).GetProperties(BindingFlags.Public | BindingFlags.Static).Where(p => p.PropertyType == typeof(IInventory) && p.CanWrite == false))
 				p.GetValue(null);
 			foreach (var p in typeof(PowerScript.Dialogs).GetProperties(BindingFlags.Public | BindingFlags.Static).Where(p => p.PropertyType == typeof(IDialogTree)))

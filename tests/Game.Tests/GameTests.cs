@@ -59,7 +59,7 @@ public class GameTests
 	}
 }
 
-/// <summary>The rules the jobs rest on: handled events, look counts, visits, option state.</summary>
+/// <summary>The rules the jobs rest on: handled events, look counts, visits, start state, option state.</summary>
 public class RuleTests
 {
 	[Fact]
@@ -88,6 +88,17 @@ public class RuleTests
 		string back = Play.After(output, "walkto Upstairs");
 		Assert.Contains("== WillRoom\n", back);
 		Assert.DoesNotContain("Aaah, un'altra oziosa mattinata", back);
+	}
+
+	[Fact]
+	public void WhatTheScriptsRevealLaterStartsHidden()
+	{
+		string output = Play.Run("click New", "walkto DoorOpen", "look", "open DoorClosed", "look");
+		string closed = output.Substring(0, output.IndexOf("> open DoorClosed\n", StringComparison.Ordinal));
+		Assert.Contains("(there is no DoorOpen here)", closed);
+		Assert.DoesNotContain("== Entrance", closed);
+		Assert.DoesNotContain("DoorOpen", Play.After(closed, "look"));
+		Assert.Contains(", DoorOpen,", Play.After(output, "look"));
 	}
 
 	[Fact]
