@@ -508,9 +508,7 @@ public class GlobalScript : GlobalScriptBase<GlobalScript>
 		AudioHandle CurrentMusic = SystemAudio.Get.GetActiveMusicHandle();
 
 		CurrentMusic.Pause();
-		// The returned wait is not yielded, so no pause happens here, and the easter egg music
-		// starts right after the current music is paused.
-		E.WaitSkip(1.5f);
+		yield return E.WaitSkip(1.5f);
 
 		AudioHandle mEgg = SystemAudio.Play("MasterEgg");
 
@@ -543,9 +541,8 @@ public class GlobalScript : GlobalScriptBase<GlobalScript>
 		yield return PowerScript.C.Player.FourthWallUp();
 
 		SystemAudio.Stop(mEgg, 1f);
-		// This wait is also not yielded, so the previous music resumes immediately while the egg
-		// music is still fading out over 1 s.
-		E.WaitSkip(1.2f);
+		// The previous music resumes once the egg music has faded out over 1 s.
+		yield return E.WaitSkip(1.2f);
 		CurrentMusic.UnPause();
 
 		// The occurrence counter ensures the achievement is granted only the first time, however

@@ -86,9 +86,21 @@ namespace DRADEVO
 
             UnityEngine.Debug.Log("Serializer Read: " + m_filename);
 
-            LocalStats local_stats = (LocalStats)m_serializer.Deserialize(m_reader);
-            UnityEngine.Debug.Log("Serializer Read done");
-            m_reader.Close();
+            LocalStats local_stats;
+            try
+            {
+                local_stats = (LocalStats)m_serializer.Deserialize(m_reader);
+                UnityEngine.Debug.Log("Serializer Read done");
+            }
+            catch (System.InvalidOperationException)
+            {
+                // A corrupt or truncated file reads as no file: empty collections, first run.
+                local_stats = new LocalStats(null);
+            }
+            finally
+            {
+                m_reader.Close();
+            }
 
             return local_stats;
         } // Read()

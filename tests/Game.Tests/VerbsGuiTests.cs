@@ -33,6 +33,16 @@ public class VerbsGuiTests
 	}
 
 	[Fact]
+	public void AScriptCanShowThePrompt()
+	{
+		Play.Run("click New");
+		Prompt.Show("Pronto?", "Si");
+		var prompt = (PowerTools.Quest.Gui)PowerTools.Quest.PowerQuest.Get.GetGui("Prompt");
+		Assert.True(prompt.Visible && prompt.Clickable && !prompt.GetControl("Cancel").Visible);
+		Assert.Equal("Pronto?", prompt.GetControl("Text").Text);
+	}
+
+	[Fact]
 	public void AVerbButtonChangesTheVerbLine()
 	{
 		string output = Play.Run("click New", "pickup Pants", "use Pants");
