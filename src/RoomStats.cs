@@ -10,7 +10,7 @@ public class RoomStats : RoomScript<RoomStats>
     {
         // The stats text is the first child of the Stats prop. Lines are appended with +=, so any
         // text already set on the prop stays in front of them.
-        var text_display = (Prop("Stats").Instance.transform.GetChild(0).GetComponent(typeof(QuestText)) as QuestText);
+        var text_display = Prop("Stats").Instance.transform.GetChild(0).GetComponent<QuestText>();
 
 
         // Player statistics
@@ -46,7 +46,7 @@ public class RoomStats : RoomScript<RoomStats>
 
         // Depraved statistics
         //
-        text_display = (Prop("Window").Instance.transform.GetChild(2).GetComponent(typeof(QuestText)) as QuestText);
+        text_display = Prop("Window").Instance.transform.GetChild(2).GetComponent<QuestText>();
         // The second block writes to the third child of the Window prop. That prop stays hidden
         // until the player answers the play-again prompt.
         text_display.text += SystemText.Localize("Dita bruciate: ", 474);

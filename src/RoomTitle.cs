@@ -23,10 +23,10 @@ public class RoomTitle : RoomScript<RoomTitle>
         m_ld = E.Settings.GetLanguages();
 
         // Write the language the game is currently set to on the Language prop
-        (Prop("Language").Instance.transform.GetChild(0).GetComponent(typeof(QuestText)) as QuestText).text = E.Settings.LanguageData.m_description;
+        Prop("Language").Instance.transform.GetChild(0).GetComponent<QuestText>().text = E.Settings.LanguageData.m_description;
 
         // Get version from build's application.
-        (Prop("Version").Instance.transform.GetChild(0).GetComponent(typeof(QuestText)) as QuestText).text = "v" + Application.version;
+        Prop("Version").Instance.transform.GetChild(0).GetComponent<QuestText>().text = "v" + Application.version;
     }
 
     public IEnumerator OnEnterRoomAfterFade()
@@ -125,7 +125,7 @@ public class RoomTitle : RoomScript<RoomTitle>
 
     private void UpdateLanguage()
     {
-        (Prop("Language").Instance.transform.GetChild(0).GetComponent(typeof(QuestText)) as QuestText).text = m_ld[m_selected_language_id].m_description;
+        Prop("Language").Instance.transform.GetChild(0).GetComponent<QuestText>().text = m_ld[m_selected_language_id].m_description;
         // The id has to be stored before the strings are reinitialised, so they load in the new
         // language.
         E.Settings.LanguageId = m_selected_language_id;
@@ -133,7 +133,7 @@ public class RoomTitle : RoomScript<RoomTitle>
     }
 
     private void UpdateAutoAdvanceStatus() =>
-        (Prop("BtnAutoAdvance").Instance.transform.GetChild(0).GetComponent(typeof(QuestText)) as QuestText).text = "AUTOADVANCE " + (E.Settings.TextAutoAdvance ? "ON" : "OFF");
+        Prop("BtnAutoAdvance").Instance.transform.GetChild(0).GetComponent<QuestText>().text = "AUTOADVANCE " + (E.Settings.TextAutoAdvance ? "ON" : "OFF");
 
     IEnumerator OnInteractPropBtnAutoAdvance(IProp prop)
     {
