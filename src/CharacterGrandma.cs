@@ -313,7 +313,7 @@ public class CharacterGrandma : CharacterScript<CharacterGrandma>
 		set { m_definitions |= (byte)(1 << value); }
 	}
 
-	// triggered when clicking on the character based on new verb (R7)
+	// triggered when clicking on the character based on new verb
 	IEnumerator OnInteract()
 	{
 		// Verbs not listed here give no line from this handler.

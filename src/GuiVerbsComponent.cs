@@ -136,7 +136,7 @@ public class GuiVerbsComponent : MonoBehaviour
 		}
 		Vector2 vecMousePosition = (Vector2)PowerQuest.Get.GetCameraGui().ScreenToWorldPoint(Input.mousePosition.WithZ(0.0f));
 		for(int i = 0; i < m_verbText.Length; i++) {
-			bool highlight = ((int)(i + 1) == (int)defaultVerb);
+			bool highlight = (i + 1 == (int)defaultVerb);
 
 			// Also highlight verbs when the cursor is over their parent
 			var txtRecTransf = m_verbText[i].transform.parent.GetComponent<RectTransform>();
