@@ -13,4 +13,13 @@ namespace ClipperLib
     public enum PolyFillType { pftEvenOdd, pftNonZero, pftPositive, pftNegative };
 
     internal enum Direction { dRightToLeft, dLeftToRight };
+
+    internal enum EdgeSide { esLeft, esRight };
+
+    public enum JoinType { jtSquare, jtRound, jtMiter };
+    /// <summary>
+    /// Closed types treat paths as polygons; open types choose how line ends are capped.
+    /// </summary>
+    public enum EndType { etClosedPolygon, etClosedLine,
+        etOpenButt, etOpenSquare, etOpenRound };
 }
